@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Console {
+	public static void Log(string s){
+		Debug.Log(s);
+	}
+}
