@@ -44,8 +44,9 @@ public class Main : MonoBehaviour {
 		using (ZipFile zip = ZipFile.Read(gamedir+"/launcher.zip")){
 			zip.ExtractAll(gamedir, ExtractExistingFileAction.OverwriteSilently);
 		}
-		File.Copy(gamedir+"/launcher_version.txt", gamedir+"/version.txt", true);
-		Debug.Log("launcher installed: v"+File.ReadAllText(gamedir+"/version.txt").Trim());
+		string version=File.ReadAllText(gamedir+"/launcher_version.txt").Trim();
+		File.WriteAllText(gamedir+"/version.txt", version);
+		Debug.Log("launcher installed: v"+version);
 	}
 
 	void game_next(){
