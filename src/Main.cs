@@ -49,7 +49,7 @@ public class Main : MonoBehaviour {
 		Debug.Log("launcher installed: v"+version);
 	}
 
-	void game_next(){
+	public void game_next(){
 		if (++gamepos >= Game.gamecount) return;
 		GameConfig g=Game.game[gamepos];
 		gameloadmsg_ref=g.fullname;

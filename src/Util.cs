@@ -21,7 +21,7 @@ public class Util : MonoBehaviour {
 			{
 				result = local_key.GetValue( null ).ToString().ToLower().Replace( "\"", string.Empty );
 				
-				if (!result.EndsWith("exe"))
+				if (!result.EndsWith("exe") && result.Contains(".exe"))
 				{
 					result = result.Substring( 0, result.LastIndexOf( ".exe" ) + 4 );
 				}
@@ -31,6 +31,7 @@ public class Util : MonoBehaviour {
 		}
 		catch
 		{
+			if ( local_key != null ) local_key.Close();
 			return string.Empty;
 		}
 		return result;

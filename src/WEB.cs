@@ -29,6 +29,7 @@ public class WEB : MonoBehaviour {
 		else if (callbackid == 3){
 			client.DownloadFileCompleted+=new System.ComponentModel.AsyncCompletedEventHandler(GameUpdateDownloadCompleted);
 		}
+		client.DownloadFileCompleted+=delegate{ client.Dispose(); };
 		
 		
 		client.DownloadFileAsync(new Uri(url), filename);	
@@ -81,7 +82,10 @@ public class WEB : MonoBehaviour {
 			
 			Main.cs.game_version_compare();
 			
-		} 
+		} else {
+			Console.Log("game version download error: "+e.Error);
+			Main.cs.game_next();
+		}
 	}
 	
 	void GameUpdateDownloadCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e){
@@ -92,7 +96,10 @@ public class WEB : MonoBehaviour {
 			
 			Main.cs.game_install();
 			
-		} 
+		} else {
+			Console.Log("game update download error: "+e.Error);
+			Main.cs.game_next();
+		}
 	}
 
 
