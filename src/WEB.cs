@@ -18,10 +18,10 @@ public class WEB : MonoBehaviour {
 
 		
 		if (callbackid == 0){
-			client.DownloadFileCompleted+=new System.ComponentModel.AsyncCompletedEventHandler(DownloadFileCompleted);
+			client.DownloadFileCompleted+=new System.ComponentModel.AsyncCompletedEventHandler(LauncherVersionDownloadCompleted);
 		} 
 		else if (callbackid == 1){
-			client.DownloadFileCompleted+=new System.ComponentModel.AsyncCompletedEventHandler(DownloadFileCompleted1);
+			client.DownloadFileCompleted+=new System.ComponentModel.AsyncCompletedEventHandler(LauncherUpdateDownloadCompleted);
 		}
 		else if (callbackid == 2){
 			client.DownloadFileCompleted+=new System.ComponentModel.AsyncCompletedEventHandler(GameVersionDownloadCompleted);
@@ -44,7 +44,7 @@ public class WEB : MonoBehaviour {
 	}
 	
 
-	void DownloadFileCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+	void LauncherVersionDownloadCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
 	{
 		
 		Console.Log("completed (DownloadFileCompleted)");
@@ -57,7 +57,7 @@ public class WEB : MonoBehaviour {
 		}
 	}	
 	
-	void DownloadFileCompleted1(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+	void LauncherUpdateDownloadCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
 	{
 		
 		Console.Log("completed (DownloadFileCompleted1)");
