@@ -15,20 +15,20 @@ public class Game : MonoBehaviour {
     /// gamecount keeps its earlier value.
     /// </summary>
     public static void LoadConfig() {
-        string dv = null;
-        TextAsset rf = Resources.Load("config") as TextAsset;
-        if (rf != null) {
-            dv = rf.text;
+        string text = null;
+        TextAsset asset = Resources.Load("config") as TextAsset;
+        if (asset != null) {
+            text = asset.text;
         }
         else {
-            string fn = Main.gamedir + "/" + "config.txt";
+            string fn = Main.gamedir + "/config.txt";
             if (!File.Exists(fn)) return;
-            dv = File.ReadAllText(fn);
+            text = File.ReadAllText(fn);
         }
         string splitline = Environment.NewLine + "\n\r";
         // Each character is a separate separator, so "\r\n" leaves empty entries between lines;
         // the "game" check below skips them.
-        string[] lines = dv.Split(splitline.ToCharArray(), StringSplitOptions.None);
+        string[] lines = text.Split(splitline.ToCharArray(), StringSplitOptions.None);
         Debug.Log("linescount: " + lines.Length);
         int gamepos = 0;
 
