@@ -7,9 +7,9 @@ public class usedll : MonoBehaviour {
 		float f=TestCSharpLibrary.TestCSharpLibrary.SharpMultiply(3,5);
 		Debug.Log(f);
 		
-		using (System.IO.StreamWriter x = new System.IO.StreamWriter("debugdll.txt",true)) 
+		using (System.IO.StreamWriter writer = new System.IO.StreamWriter("debugdll.txt",true)) 
 		{
-			x.WriteLine(f);
+			writer.WriteLine(f);
 		}
 	
 	}
