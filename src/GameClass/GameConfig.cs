@@ -17,7 +17,7 @@ namespace GameClass {
         public Texture2D back;
 
         /// <summary>
-        /// LoadConfig never sets the version and status fields, so they keep these defaults.
+        /// LoadConfig leaves the version and status fields at these defaults; Main sets them when it checks for updates.
         /// </summary>
         public string game_version = "0";
         public string game_printversion = "v0";
